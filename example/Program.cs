@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using Galnefen;
+using UnityEngine;
+
+var range = new IntRange(5, 2);
+Console.WriteLine($"range {range.min}..{range.max}, length {range.length}, picks {range.Pick()} {range.Pick()} {range.Pick()}");
+Console.WriteLine($"(-2, -1).PickWrapped(10): {new IntRange(-2, -1).PickWrapped(10)}");
+Console.WriteLine($"Yell: {"game over".Yell()}");
+Console.WriteLine($"Shuffle: {string.Join(",", new List<int> { 1, 2, 3, 4, 5 }.Shuffle())}");
+Console.WriteLine($"AddRangeNoRepeats: {string.Join(",", new List<int> { 1, 2 }.AddRangeNoRepeats(new List<int> { 2, 3, 3 }))}");
+Console.WriteLine($"Splice: {string.Join(",", new List<string> { "a", "b", "c", "d" }.Splice(1, 2, "x"))}");
+LayerMask mask = 5;
+Console.WriteLine($"mask 5 holds layer 2: {mask.ContainsLayer(2)}, layer 1: {mask.ContainsLayer(1)}, object on layer 2: {mask.ContainsObject(new GameObject("thing") { layer = 2 })}");
+var parent = new GameObject("parent").AddComponent<MonoBehaviour>();
+var child = new GameObject("child").AddComponent<MonoBehaviour>();
+child.transform.SetParent(parent.transform);
+new GameObject("grandchild").AddComponent<MonoBehaviour>().transform.SetParent(child.transform);
+Console.WriteLine($"components in direct children: {parent.GetComponentsInDirectChildren<MonoBehaviour>().Length}");
+Action action = () => Console.WriteLine("listener called");
+action.WarningInvoke();
+((Action)null).WarningInvoke();
