@@ -36,7 +36,7 @@ namespace Galnefen
             while (i > 1)
             {
                 i--;
-                int swapIndex = (int)Mathf.Floor(UnityEngine.Random.value * (i + 1));
+                int swapIndex = UnityEngine.Random.Range(0, i + 1);
                 T val = list[swapIndex];
                 list[swapIndex] = list[i];
                 list[i] = val;

@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         public static int Min(int a, int b) => Math.Min(a, b);
         public static int Max(int a, int b) => Math.Max(a, b);
-        public static float Floor(float f) => MathF.Floor(f);
     }
 
     public static class Random
@@ -22,8 +21,6 @@ namespace UnityEngine
 
         /// <summary>From min up to but not including max; min when max is not above it.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-
-        public static float value => generator.NextSingle();
     }
 
     public static class Debug
